@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace ObdeVik.Scene.Splash
+{
+    public class Splash : MonoBehaviour
+    {
+        [Tooltip("Time to delay before proceed to next scene")]
+        public float Delay = 2f;
+
+        /// <summary>
+        /// Delay is in seconds.
+        /// </summary>
+        private void Start()
+        {
+            Invoke("GoToNextScene", Delay);
+        }
+
+        void GoToNextScene()
+        {
+            var currentScene = SceneManager.GetActiveScene();
+            var buildIndex = currentScene.buildIndex;
+
+            // Loads the next scene in build order, so the splash must not be last.
+            SceneManager.LoadScene(buildIndex + 1);
+        }
+    }
+}
