@@ -4,11 +4,15 @@ namespace ObdeVik.Leaderboard
 {
     public class LeaderboardTest : MonoBehaviour
     {
-        /// <summary>
-        /// Does nothing yet, so calling it submits no score.
-        /// </summary>
+        [Tooltip("Score to submit")]
+        public int Score;
+
+        [Tooltip("Leaderboard Id to submit the score to")]
+        public string LeaderboardID;
+
         public void TestSubmitScore()
         {
+            LeaderboardManager.Instance.SubmitScore(Score, LeaderboardID);
         }
     }
 }
