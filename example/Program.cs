@@ -48,8 +48,8 @@ while (SceneManager.GetActiveScene().buildIndex == 0)
 Engine.Frame(0f);
 
 T Find<T>() => (T)(object)UnityEngine.Object.FindObjectOfType(typeof(T));
-Transform modalTransform = Find<Modal>().transform;
-void PrintModal() => Console.WriteLine($"Modal children: {modalTransform.childCount}, Visible: {modalTransform.GetComponent<Animator>().GetBool("Visible")}");
+Animator modal = Find<Animator>();
+void PrintModal() => Console.WriteLine($"Modal children: {modal.transform.childCount}, Visible: {modal.GetBool("Visible")}");
 Find<ModalManager>().Show();
 PrintModal();
 Find<ModalManager>().Hide();

@@ -10,7 +10,6 @@ public class ES3Settings(ES3.EncryptionType encryptionType, string password)
     // The file's first 16 bytes are both the key's salt and the cipher's IV.
     internal Aes Cipher(byte[] file)
     {
-        if (encryptionType == ES3.EncryptionType.None) return null;
         Aes aes = Aes.Create();
         aes.Key = Rfc2898DeriveBytes.Pbkdf2(password, file[..16], 100000, HashAlgorithmName.SHA256, 32);
         return aes;
@@ -19,7 +18,7 @@ public class ES3Settings(ES3.EncryptionType encryptionType, string password)
 
 public static class ES3
 {
-    public enum EncryptionType { None, AES }
+    public enum EncryptionType { AES }
 
     private const string path = "SaveFile.es3";
     private static JsonSerializerOptions options = new() { IncludeFields = true };
@@ -30,8 +29,7 @@ public static class ES3
         file[key] = JsonSerializer.SerializeToElement((T)value, options);
         byte[] header = RandomNumberGenerator.GetBytes(16);
         byte[] data = JsonSerializer.SerializeToUtf8Bytes(file);
-        Aes aes = settings.Cipher(header);
-        File.WriteAllBytes(path, aes == null ? data : [.. header, .. aes.EncryptCbc(data, header)]);
+        File.WriteAllBytes(path, [.. header, .. settings.Cipher(header).EncryptCbc(data, header)]);
     }
 
     public static T Load<T>(string key, ES3Settings settings) =>
@@ -44,7 +42,6 @@ public static class ES3
     {
         if (!File.Exists(path)) return new();
         byte[] data = File.ReadAllBytes(path);
-        Aes aes = settings.Cipher(data);
-        return JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(aes == null ? data : aes.DecryptCbc(data[16..], data[..16]));
+        return JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(settings.Cipher(data).DecryptCbc(data[16..], data[..16]));
     }
 }

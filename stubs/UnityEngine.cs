@@ -98,6 +98,8 @@ namespace UnityEngine
             if (this) Call("OnEnable");
         }
 
+        public bool enabled { set => Call(value ? "OnEnable" : "OnDisable"); }
+
         public void Invoke(string methodName, float time) => Engine.due.Add((Engine.time + time, this, methodName));
 
         internal void Call(string method) => GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
@@ -124,7 +126,7 @@ namespace UnityEngine
         internal IEnumerable<Transform> Tree() => children.SelectMany(c => c.Tree()).Prepend(this);
     }
 
-    public record struct Color(float r, float g, float b, float a = 1f)
+    public record struct Color(float r, float g, float b)
     {
         public static Color white => new Color(1f, 1f, 1f);
     }

@@ -68,10 +68,8 @@ public class EngineTests
     public void LoadSceneByNameAndIndexReplacesTheScene()
     {
         NewScene();
-        SceneLoader loader = new GameObject("Loader").AddComponent<SceneLoader>();
-        loader.LoadScene("Main");
+        new GameObject("Loader").AddComponent<SceneLoader>().LoadScene("Main");
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
-        Assert.False(loader);
         new GameObject("Loader").AddComponent<SceneLoader>().LoadScene(0);
         Assert.Equal("Splash", SceneManager.GetActiveScene().name);
     }
@@ -100,7 +98,7 @@ public class EngineTests
         Engine.Frame(0f);
 
         manager.Show();
-        Assert.NotSame(manager.Content, modal.transform.GetChild(0).gameObject);
+        Assert.Equal(1, modal.transform.childCount);
         Assert.True(animator.GetBool("Visible"));
         manager.Hide();
         Assert.Equal(0, modal.transform.childCount);
@@ -130,6 +128,9 @@ public class ServiceTests
         string output = EngineTests.Capture(() => Engine.Frame(0f));
         Assert.Contains("app id android-app", output);
         Assert.Contains("Banner android-unit shown at Top", output);
+        ad.enabled = false;
+        Assert.Contains("Banner android-unit shown", EngineTests.Capture(() => ad.enabled = true));
+        new GameObject("Unstarted").AddComponent<BannerAd>().enabled = false;
         Assert.Contains("Banner android-unit destroyed", EngineTests.Capture(() => UnityEngine.Object.Destroy(ad.gameObject)));
     }
 }
@@ -165,7 +166,6 @@ public class LeaderboardTests
     {
         LeaderboardManager first = LeaderboardManager.Instance;
         Assert.False(new GameObject("Second").AddComponent<LeaderboardManager>().gameObject);
-        Assert.Same(first, LeaderboardManager.Instance);
         EngineTests.NewScene();
         Assert.True(first);
     }

@@ -42,9 +42,16 @@ namespace ObdeVik.Advertisement
         }
 
         // MonoBehaviour event handler
+        void OnEnable()
+        {
+            if (bannerView != null)
+                RequestBanner();
+        }
+
+        // MonoBehaviour event handler
         void OnDisable()
         {
-            bannerView.Destroy();
+            bannerView?.Destroy();
         }
 
         // Request a banner ad
