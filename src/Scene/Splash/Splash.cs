@@ -18,11 +18,8 @@ namespace ObdeVik.Scene.Splash
 
         void GoToNextScene()
         {
-            var currentScene = SceneManager.GetActiveScene();
-            var buildIndex = currentScene.buildIndex;
-
             // Loads the next scene in build order, so the splash must not be last.
-            SceneManager.LoadScene(buildIndex + 1);
+            SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
         }
     }
 }
