@@ -32,8 +32,7 @@ namespace ObdeVik.Storage
             if (saveSettings == null)
             {
                 string password = "PASSWORD_PART_1" + Mathf.Cos(90f) + "PASSWORD_PART_2" + Mathf.Asin(99f) + "PASSWORD_PART_3";
-                ES3.EncryptionType encryptionType = ES3.EncryptionType.AES;
-                saveSettings = new ES3Settings(encryptionType, password);
+                saveSettings = new ES3Settings(ES3.EncryptionType.AES, password);
             }
 
             return saveSettings;
