@@ -35,7 +35,7 @@ namespace ObdeVik.Leaderboard
         {
             Social.localUser.Authenticate(success =>
             {
-                Debug.Log(((success) ? "Authenticate successfully" : "Failed to authenticate"));
+                Debug.Log(success ? "Authenticate successfully" : "Failed to authenticate");
             });
         }
 
@@ -44,7 +44,7 @@ namespace ObdeVik.Leaderboard
             // The outcome is only logged, and a failed report is not retried.
             Social.ReportScore(Score, LeaderboardID, success =>
             {
-                Debug.Log(((success) ? "Reported score successfully" : "Failed to report score"));
+                Debug.Log(success ? "Reported score successfully" : "Failed to report score");
             });
         }
 
